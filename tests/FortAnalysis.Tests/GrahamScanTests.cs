@@ -26,5 +26,12 @@ namespace FortAnalysis.Tests
                 Assert.Equal(expected[i, 1], hull[i].Y, 9);
             }
         }
+
+        [Fact]
+        public void FindConvexHull_ReturnsNullForNullInputAndASinglePoint()
+        {
+            Assert.Null(GrahamScan.FindConvexHull(null));
+            Assert.Null(GrahamScan.FindConvexHull(new List<Vector2> { new Vector2(1, 1) }));
+        }
     }
 }
