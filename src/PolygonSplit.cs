@@ -120,7 +120,9 @@ namespace FortAnalysis
 
         private static bool IsPointOnSegment(Coordinate point, Coordinate p1, Coordinate p2)
         {
-            return Math.Abs(Distance(point, p1) + Distance(point, p2) - Distance(p1, p2)) < double.Epsilon;
+            // The tolerance grows with the edge's length, so rounding in the square roots still
+            // counts as on the edge.
+            return Math.Abs(Distance(point, p1) + Distance(point, p2) - Distance(p1, p2)) <= 1e-12 * Distance(p1, p2);
         }
 
         private static double Distance(Coordinate p1, Coordinate p2)

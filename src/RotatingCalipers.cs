@@ -46,6 +46,8 @@ namespace FortAnalysis
         {
             List<Vector2[]> boundingRectangles = new List<Vector2[]>();
             List<Vector2> convexHull = GrahamScan.FindConvexHull(points.ToList());
+            if (convexHull == null) //fewer than two points have no hull, so no rectangle
+                return boundingRectangles;
 
             // The repeated first point makes the closing edge reachable as the last index pair.
             // getIndex stops before this copy, so it is never picked as a start vertex.

@@ -26,16 +26,19 @@ namespace FortAnalysis.Tests
         }
 
         [Fact]
-        public void SplitPolygons_CountsAVertexLevelWithThePointOnce()
+        public void SplitPolygons_CountsAVertexLevelWithThePointOnceAndKeepsPointsOnSlopedEdges()
         {
             List<Coordinate> diamond = new List<Coordinate> { new Coordinate(2, 0), new Coordinate(4, 2), new Coordinate(2, 4), new Coordinate(0, 2) };
             Coordinate inside = new Coordinate(1, 2);
             Coordinate outside = new Coordinate(-1, 2);
+            // On the edge from (2,4) to (0,2); the ray test alone counts it outside.
+            Coordinate onEdge = new Coordinate(0.5, 2.5);
 
-            List<Coordinate> result = PolygonSplit.SplitPolygons(new List<List<Coordinate>> { diamond }, new List<Coordinate> { inside, outside })[0];
+            List<Coordinate> result = PolygonSplit.SplitPolygons(new List<List<Coordinate>> { diamond }, new List<Coordinate> { inside, outside, onEdge })[0];
 
-            Assert.Equal(5, result.Count);
+            Assert.Equal(6, result.Count);
             Assert.Contains(inside, result);
+            Assert.Contains(onEdge, result);
             Assert.DoesNotContain(outside, result);
         }
     }

@@ -43,6 +43,7 @@ namespace FortAnalysis.Tests
 
             AssertCorners(new double[,] { { 4, 2 }, { 3, 4 }, { -1, 2 }, { 0, 0 } }, minimum);
             Assert.Equal(10, RotatingCalipers2.getArea(minimum), 9);
+            Assert.Null(RotatingCalipers2.getMinimumBoundingRectangle(new List<Vector2> { new Vector2(1, 1) }));
         }
     }
 }
