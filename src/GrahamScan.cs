@@ -25,18 +25,18 @@ namespace FortAnalysis
             public double K;
             public double Distance;
 
-            public GrahamPointData(Vector2 Vector2)
+            public GrahamPointData(Vector2 point)
             {
-                X = Vector2.X;
-                Y = Vector2.Y;
+                X = point.X;
+                Y = point.Y;
                 K = 0.0;
                 Distance = 0.0;
             }
 
-            public void fromVector2(Vector2 tVector2)
+            public void fromVector2(Vector2 point)
             {
-                X = tVector2.X;
-                Y = tVector2.Y;
+                X = point.X;
+                Y = point.Y;
             }
 
             /// <summary>
